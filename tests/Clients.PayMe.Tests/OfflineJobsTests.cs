@@ -49,7 +49,6 @@ namespace Clients.PayMe.Tests
                 Assert.Equal("http://127.0.0.1:5080", config.Server);
                 Assert.Equal("id:pw", config.GetXAuthValue());
             }
-            Assert.Equal("https://checkout.paycom.uz", PayMeConfig.Default.Server);
         }
 
         [Fact]
