@@ -121,14 +121,14 @@ namespace Clients.PayMe.Tests
 
             try
             {
-                var tries = new (Func<RestResponse<PayMeResponce>> call, int tries)[]
+                var calls = new (Func<RestResponse<PayMeResponce>> call, int expected)[]
                 {
                     (() => client.SendSmsInvoice("r1", "998901234567"), 1),
                     (() => client.SetFiscalData("r1", new FiscalData()), 2),
                     (() => client.CancelReceipt("r1"), 2),
                     (() => client.CheckReceipt("r1"), 1)
                 };
-                foreach (var (call, expected) in tries)
+                foreach (var (call, expected) in calls)
                 {
                     var before = connections;
                     var response = call();
