@@ -37,7 +37,7 @@ namespace Clients.PayMe.Base
             catch (Exception ex)
             {
                 // Errors are logged and swallowed, and the request goes out without the header.
-                _logger.Error(ex, ex.Message);
+                _logger?.Error(ex, ex.Message);
                 return new ValueTask();
             }
 

@@ -58,7 +58,7 @@ namespace Clients.PayMe.Clients
             {
                 // Builds a status-0 response so callers can tell a local failure from an HTTP
                 // reply.
-                Logger.Information(ex, ex.Message);
+                Logger?.Information(ex, ex.Message);
                 var response = new RestResponse<PayMeResponce>();
                 response.StatusCode = 0;
 
@@ -191,7 +191,7 @@ namespace Clients.PayMe.Clients
             }
             catch (Exception ex)
             {
-                Logger.Information(ex, ex.Message);
+                Logger?.Information(ex, ex.Message);
                 var response = new RestResponse<PayMeResponce>();
                 response.StatusCode = 0;
 
@@ -222,7 +222,7 @@ namespace Clients.PayMe.Clients
             }
             catch (Exception ex)
             {
-                Logger.Information(ex, ex.Message);
+                Logger?.Information(ex, ex.Message);
                 var response = new RestResponse<PayMeResponce>();
                 response.StatusCode = 0;
 
