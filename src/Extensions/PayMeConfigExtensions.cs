@@ -18,9 +18,8 @@ namespace Clients.PayMe.Extensions
         public static string GetPayLink(this IPayMeConfig payMeConfig, string receiptId)
         {
             var uri = new Uri(payMeConfig.Server);
-            var paramsReceipt = receiptId;
 
-            var link = $"{uri.Scheme}://{uri.Authority}/{paramsReceipt}";
+            var link = $"{uri.Scheme}://{uri.Authority}/{receiptId}";
             Console.WriteLine(link);
             return link;
         }
